@@ -1,0 +1,7 @@
+public enum HeartState
+{
+	Normal,
+	Changing,
+	WinChange,
+	Win
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PolygonPoint : MonoBehaviour
+{
+	public bool Changing;
+	// The point this one joins to.
+	public PolygonPoint Target;
+}

@@ -1,0 +1,10 @@
+public enum GameStates
+{
+	GamePlay,
+	GameWin,
+	Death,
+	Pause,
+	Tutorial,
+	ResetGame,
+	ToMenu
+}

@@ -1,0 +1,5 @@
+public enum TutorialType
+{
+	Level01_SHAPE,
+	Level01_FIRST_SCORE
+}
