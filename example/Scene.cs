@@ -78,6 +78,7 @@ public class Scene
 		pause.PausePanelObject = new GameObject("PausePanel");
 		pause.PauseBottomObject = new GameObject("PauseBottom");
 		pause.Blackout = new GameObject("Blackout");
+		pause.Blackout.SetActive(false);
 		pause.Background = Add<UISprite>("PauseBackground", pause.PausePanelObject);
 		pause.PauseObject = new GameObject("Pause");
 		pause.PauseButtonObject = new GameObject("PauseButton");

@@ -156,6 +156,7 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+		public override string ToString() => string.Format("({0}, {1}, {2})", x, y, z);
 	}
 
 	public record struct Color(float r, float g, float b, float a)
