@@ -64,8 +64,8 @@ namespace UnityEngine
 			bool received = false;
 			foreach(Component component in components.ToArray())
 			{
-				MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-				if(component is MonoBehaviour && method != null)
+				MethodInfo method = component is MonoBehaviour ? component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) : null;
+				if(method != null)
 				{
 					method.Invoke(component, null);
 					received = true;
