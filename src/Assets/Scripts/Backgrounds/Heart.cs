@@ -200,7 +200,7 @@ public class Heart : MonoBehaviour
 		{
 			if(shrinking)
 			{
-				transform.localScale = Vector3.Lerp(transform.localScale, hitLocalScale, Time.deltaTime * 5f);
+				transform.localScale = Vector3.Lerp(transform.localScale, hitLocalScale, Time.deltaTime * HIT_CHANGING_SPEED);
 				if(Vector3.Distance(transform.localScale, hitLocalScale) < HIT_CHANGE_MAX)
 				{
 					shrinking = false;
@@ -208,8 +208,8 @@ public class Heart : MonoBehaviour
 			}
 			else
 			{
-				transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, Time.deltaTime * 5f);
-				if(Vector3.Distance(transform.localScale, Vector3.one) < 0.01f)
+				transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, Time.deltaTime * HIT_CHANGING_SPEED);
+				if(Vector3.Distance(transform.localScale, Vector3.one) < HIT_CHANGE_MAX)
 				{
 					wasHit = false;
 					scaleControl.SetSmall();
