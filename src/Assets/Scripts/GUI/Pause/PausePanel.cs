@@ -17,7 +17,7 @@ public class PausePanel : MonoBehaviour
 	public GameObject ResumeButtonObject;
 	public ParticleSystem particles;
 
-	private Vector3 offestVector;	
+	private Vector3 offsetVector;	
 	private Vector3 normalPosition;
 	private Vector3 targetPosition;
 	private bool animate;	
@@ -38,7 +38,7 @@ public class PausePanel : MonoBehaviour
 		pauseButtonStartPosition = PauseButtonObject.transform.localPosition;
 		resumeButtonStartPosition = ResumeButtonObject.transform.localPosition;
 		normalPosition = transform.localPosition;
-		offestVector = new Vector3(Offset, 0f, 0f);
+		offsetVector = new Vector3(Offset, 0f, 0f);
 		particles.Stop();
 	}
 	
@@ -67,7 +67,7 @@ public class PausePanel : MonoBehaviour
 	{
 		ProjectManager.CurrentGameState = GameStates.Pause;
 		animate = true;
-		targetPosition = normalPosition + offestVector;
+		targetPosition = normalPosition + offsetVector;
 		particles.Clear();
 		particles.Play();
 		
