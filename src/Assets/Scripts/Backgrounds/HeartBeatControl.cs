@@ -30,7 +30,7 @@ public class HeartBeatControl : MonoBehaviour
 	
 	private void UpdateVolume()
 	{
-		float newVolume = (float)(GameManager.Score - prevMaxScore) / (float)(GameManager.MaxScore - prevMaxScore);
+		float newVolume = (float)(GameManager.Score - prevMaxScore) / (GameManager.MaxScore - prevMaxScore);
 		SoundsManager.SetVolume("heartbeat", newVolume * MAX_VOLUME);
 	}
 }

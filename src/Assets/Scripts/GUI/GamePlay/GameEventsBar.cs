@@ -37,8 +37,7 @@ public class GameEventsBar : MonoBehaviour
 	
 	private void UpdateScore()
 	{
-		float score = Mathf.Clamp01((float)GameManager.EventsScore / (float)6);
-		targetValue = score;
+		targetValue = Mathf.Clamp01(GameManager.EventsScore / 6f);
 		change = true;
 	}
 }

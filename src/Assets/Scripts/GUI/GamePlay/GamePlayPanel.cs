@@ -70,8 +70,7 @@ public class GamePlayPanel : MonoBehaviour
 	
 	private void HandleAlpha()
 	{
-		float newAlpha = InRowLabel.color.a;
-		newAlpha = Mathf.Lerp(newAlpha, targetAlpha, Time.deltaTime * FADE_SPEED);
+		float newAlpha = Mathf.Lerp(InRowLabel.color.a, targetAlpha, Time.deltaTime * FADE_SPEED);
 		if(Mathf.Abs(newAlpha - targetAlpha) < FADE_MINIMAL_DISTANCE)
 		{
 			newAlpha = targetAlpha;

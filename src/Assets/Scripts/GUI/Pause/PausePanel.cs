@@ -28,7 +28,7 @@ public class PausePanel : MonoBehaviour
 	
 	void Start () 
 	{
-		float width = root.activeHeight * ((float)Screen.width / (float)Screen.height);
+		float width = root.activeHeight * ((float)Screen.width / Screen.height);
 		Background.transform.localScale = new Vector3(width, Background.transform.localScale.y, Background.transform.localScale.z);
 		Offset = -width;
 		
